@@ -30,9 +30,7 @@ namespace CreateSpreadsheet
 
             Customer tmpCustomer = new Customer();
 
-            DataRowCollection drc = northwindDt.Rows;
-
-            foreach (DataRow dr in drc)
+            foreach (DataRow dr in northwindDt.Rows)
             {
                 tmpCustomer = new Customer();
                 // Columns are read by position, so the file's columns must stay in the order
