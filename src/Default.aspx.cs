@@ -28,11 +28,9 @@ namespace CreateSpreadsheet
             // Only the first table in the file is used; a file with no tables throws here.
             northwindDt = ds1.Tables[0];
 
-            Customer tmpCustomer = new Customer();
-
             foreach (DataRow dr in northwindDt.Rows)
             {
-                tmpCustomer = new Customer();
+                Customer tmpCustomer = new Customer();
                 // Columns are read by position, so the file's columns must stay in the order
                 // salesperson, first half, second half, change.
                 tmpCustomer.SalesPerson = dr[0].ToString();
